@@ -129,7 +129,7 @@ public class Game
                 break;
             case "enter":
             case "leave":
-                // No physics: the player's collider meets the named trigger, where it is on.
+                // No physics: the player meets the trigger, where it is on.
                 Collider2D trigger = target?.GetComponent<Collider2D>();
                 if (Shown("Player") && trigger && trigger.enabled && trigger.isTrigger)
                 {
@@ -150,7 +150,7 @@ public class Game
         for (int i = 0; i < frames; i++) Engine.Frame();
     }
 
-    // Shown texts, sprites and buttons, then the player, camera, scene and music.
+    // Texts, sprites and buttons shown, then the player, camera, scene and music.
     public string Report()
     {
         string seen = "";
@@ -171,7 +171,6 @@ scene loaded: {SceneManager.loadedScene?.ToString() ?? "none"}; music: {music.cl
 ");
     }
 
-    // The named object, if it is there and shown.
     public GameObject Shown(string name) => objects.TryGetValue(name, out GameObject go) && go && go.activeInHierarchy ? go : null;
 
     GameObject Make(string name, GameObject parent = null, bool sprite = false, bool trigger = false)

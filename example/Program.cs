@@ -1,4 +1,4 @@
-// The start: builds the game's scene, then plays it from commands typed on standard input, one a line.
+// The start: builds the scene, then plays the commands typed on standard input.
 using System;
 using UnityEngine;
 

@@ -122,7 +122,7 @@ public class GameTests
     [Fact]
     public void VolcanoCutsceneZoomsTalksAndGivesControlBack()
     {
-        // The player is held still until the end, the axis held all along.
+        // The axis is held, yet the player stays until the end.
         Play(Start + "enter Volcano, move 1 0, press Confirm");
         Assert.Contains("camera at (20, 10) size 8", game.Report());
         Play("wait 1");
