@@ -29,7 +29,7 @@ public class PlacePlank : MonoBehaviour
 
     private void Update()
     {
-        if (playerInRangeHasPlank && Input.GetButtonDown("Interact"))
+        if (!complete && playerInRangeHasPlank && Input.GetButtonDown("Interact"))
         {
             FixBridge();
         }

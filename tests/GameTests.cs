@@ -65,7 +65,8 @@ public class GameTests
         Assert.True(Get<BoxCollider2D>("BridgeSpan").enabled);
         Play("leave Bridge, enter Plank, press Interact, enter Bridge");
         Assert.Equal("press E to fix", Text("BridgeHint"));
-        Play("press Interact");
+        Play("press Interact, press Interact");
+        Assert.DoesNotContain("Exception", $"{log}");
         Assert.Null(Text("BridgeHint"));
         Assert.False(Get<BoxCollider2D>("BridgeSpan").enabled);
         Assert.False(Get("Tyres"));
