@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The jobs played through the start's scene; one class, since the engine's state is static.
+/// The game played through the start's scene; one class, since the engine's state is static.
 /// </summary>
 public class GameTests
 {
