@@ -52,8 +52,7 @@ public class Game
         GameObject span = Make("BridgeSpan", bridge, true);
         span.AddComponent<BoxCollider2D>();
 
-        Make("Mechanic", null, true);
-        DialogueAnimatorWorld mechanicSpeech = Speech("MechanicSpeech", objects["Mechanic"]);
+        DialogueAnimatorWorld mechanicSpeech = Speech("MechanicSpeech", Make("Mechanic", null, true));
         mechanicSpeech.gameObject.SetActive(false);
         GameObject tyres = Make("Tyres", null, true, true);
         tyres.tag = "Tyres";

@@ -66,7 +66,7 @@ public class GameTests
         Play("leave Bridge, enter Plank, press Interact, enter Bridge");
         Assert.Equal("press E to fix", Text("BridgeHint"));
         Play("press Interact, press Interact");
-        Assert.DoesNotContain("Exception", $"{log}");
+        Assert.DoesNotContain("Exception", log.ToString());
         Assert.Null(Text("BridgeHint"));
         Assert.False(Get<BoxCollider2D>("BridgeSpan").enabled);
         Assert.False(Get("Tyres"));
